@@ -1,0 +1,12 @@
+using System;
+using Belveza.Runtime.Wrappers.ELOIndexServerBS.Objects;
+
+namespace ECMCommander.Interfaces
+{
+    /// <summary>
+    /// Delegate for a clipboard item event.
+    /// </summary>
+    /// <param name="sender">The sender.</param>
+    /// <param name="entry">The corresponding clipboard entry.</param>
+    public delegate void ClipboardItemEventHandler(object sender, ELOClipboardEntry entry);
+}

@@ -1,0 +1,10 @@
+namespace ECMCommander.Interfaces
+{
+	/// <summary>
+	/// Creates keywording forms.
+	/// </summary>
+	public interface IKeywordingFormProvider
+	{
+		IKeywordingForm GetInstance();
+	}
+}
