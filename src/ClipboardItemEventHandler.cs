@@ -1,5 +1,5 @@
 using System;
-using Belveza.Runtime.Wrappers.ELOIndexServerBS.Objects;
+using Sysworx.Runtime.Wrappers.ELOIndexServerBS.Objects;
 
 namespace ECMCommander.Interfaces
 {

@@ -10,5 +10,6 @@ namespace ECMCommander.Interfaces
         /// </summary>
         JavaClient = 0,
         WindowsClient = 1,
+        DigitalOffice = 2,
     }
 }

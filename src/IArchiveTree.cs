@@ -1,6 +1,6 @@
-using Belveza.Runtime.Wrappers.ELOIndexServerBS.Objects;
+using Sysworx.Runtime.Wrappers.ELOIndexServerBS.Objects;
 using log4net;
-using Belveza.Runtime.Wrappers.ELOIndexServerBS;
+using Sysworx.Runtime.Wrappers.ELOIndexServerBS;
 using System.Security.Principal;
 using System.Security.AccessControl;
 using System.Xml.Serialization;

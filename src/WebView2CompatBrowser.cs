@@ -216,7 +216,7 @@ namespace ECMCommander.Interfaces
     /// <summary>
     /// Provides compatibility for authentication.
     /// </summary>
-    public class WebBrowserAuthHelper : ComExt.IAuthenticate, ComExt.IServiceProvider
+    public class WebBrowserAuthHelper : ComExt.IAuthenticate, IServiceProvider
     {
         private Control m_webBrowser;
 
