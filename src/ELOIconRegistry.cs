@@ -149,7 +149,9 @@ namespace ECMCommander.Interfaces
                     // placed through Icons.
                     string key = this.m_imageKeys[idx];
 
-                    //draw the img
+                    //draw the img; the clip keeps SourceCopy inside the slot, as libgdiplus
+                    //would otherwise clear the rest of the strip
+                    gbmp.SetClip(new Rectangle(thumbLoc, 0, this.m_iconSize.Width, this.m_iconSize.Height));
                     if (this.m_icons[key] is Image)
                         gbmp.DrawImage((Image)this.m_icons[key], new Point(thumbLoc, 0));
                     else
