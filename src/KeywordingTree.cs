@@ -115,12 +115,35 @@ namespace ECMCommander.Interfaces
         }
 
         /// <summary>
-        /// Returns the top level items
+        /// Returns the items below parentId, or the top level items when it is null. Their
+        /// children stay empty: ask GetItems(item.Id) for the next level.
         /// </summary>
         public override KeywordingTreeItemCollection GetItems(string parentId)
         {
             KeywordingTreeItemCollection col = new KeywordingTreeItemCollection();
+            DbProviderFactory factory = DbProviderFactories.GetFactory(m_settings.DBSettings.ProviderName);
 
+            using (DbConnection connection = factory.CreateConnection())
+            {
+                connection.ConnectionString = m_settings.DBSettings.ConnectionString;
+                connection.Open();
+                using (DbCommand command = connection.CreateCommand())
+                {
+                    // The table is the one in KeywordingTree.sql.
+                    command.CommandText = "SELECT Id, Caption FROM KeywordingTree WHERE ParentId IS NULL";
+                    if (parentId != null)
+                    {
+                        command.CommandText = "SELECT Id, Caption FROM KeywordingTree WHERE ParentId = @parentId";
+                        DbParameter parameter = command.CreateParameter();
+                        parameter.ParameterName = "@parentId";
+                        parameter.Value = parentId;
+                        command.Parameters.Add(parameter);
+                    }
+                    using (DbDataReader reader = command.ExecuteReader())
+                        while (reader.Read())
+                            col.Add(new KeywordingTreeItem() { Id = Convert.ToString(reader[0]), Caption = Convert.ToString(reader[1]) });
+                }
+            }
             return col;
         }
     }
