@@ -130,8 +130,9 @@ namespace ECMCommander.Interfaces
                 using (DbCommand command = connection.CreateCommand())
                 {
                     // The table is the one in KeywordingTree.sql.
-                    command.CommandText = "SELECT Id, Caption FROM KeywordingTree WHERE ParentId IS NULL";
-                    if (parentId != null)
+                    if (parentId == null)
+                        command.CommandText = "SELECT Id, Caption FROM KeywordingTree WHERE ParentId IS NULL";
+                    else
                     {
                         command.CommandText = "SELECT Id, Caption FROM KeywordingTree WHERE ParentId = @parentId";
                         DbParameter parameter = command.CreateParameter();
