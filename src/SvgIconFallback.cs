@@ -25,7 +25,8 @@ namespace ECMCommander.Interfaces
         {
             get
             {
-                return Path.Combine(@"C:\Entwicklung\Belveza\IconFramework\svg\svgRepo");
+                // The svgRepo folder beside this library, wherever the client is installed.
+                return Path.Combine(Path.GetDirectoryName(typeof(SvgIconFallback).Assembly.Location), "svgRepo");
             }
         }
 
@@ -38,7 +39,7 @@ namespace ECMCommander.Interfaces
         {
             try
             {
-                // Files are looked up in one fixed directory; if a file is absent, the result is
+                // Files are looked up in the svgRepo folder; if a file is absent, the result is
                 // null and nothing is logged.
                 string svgPath = Path.Combine(SvgRepoPath, svgFileName);
                 if (!File.Exists(svgPath))

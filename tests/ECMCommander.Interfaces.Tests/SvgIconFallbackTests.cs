@@ -10,8 +10,8 @@ namespace ECMCommander.Interfaces.Tests
 {
     public class SvgIconFallbackTests : IDisposable
     {
-        // The fixed folder of the code; on Linux one relative folder name in the working directory.
-        const string SvgRepoPath = @"C:\Entwicklung\Belveza\IconFramework\svg\svgRepo";
+        // The icons lie in the svgRepo folder beside the library.
+        static readonly string SvgRepoPath = Path.Combine(Path.GetDirectoryName(typeof(SvgIconFallback).Assembly.Location), "svgRepo");
         const string FolderSvg = "folder-security-svgrepo-com.svg";
         const string FileSvg = "file-svgrepo-com.svg";
         const string ReferenceSvg = "document-csv-svgrepo-com.svg";
