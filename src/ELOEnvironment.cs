@@ -114,10 +114,10 @@ namespace ECMCommander.Interfaces
             IELOIXWrapper ixi = AppEngine.IXWrapperInterface;
             ELORepositoryNode repNode = ixi.ReadNode(objectId, ReadNodeFlags.IncloseChildren|ReadNodeFlags.IncludeParentSord);
             // The local file later gets this timestamp: the version's update date, else its create
-            // date, else the node's own insert date.
-            if (repNode.DocVersion.UpdateDate != DateTime.MinValue)
+            // date, else (also without a version) the node's own insert date.
+            if (repNode.DocVersion != null && repNode.DocVersion.UpdateDate != DateTime.MinValue)
                 repNode.InsertDate = repNode.DocVersion.UpdateDate;
-            else if (repNode.DocVersion.CreateDate != DateTime.MinValue)
+            else if (repNode.DocVersion != null && repNode.DocVersion.CreateDate != DateTime.MinValue)
                 repNode.InsertDate = repNode.DocVersion.CreateDate;
             string fileName=null;
             string fileExt = ".bin";
