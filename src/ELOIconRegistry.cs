@@ -70,7 +70,7 @@ namespace ECMCommander.Interfaces
                                 // pixel ends at about 166 of 255.
                                 if (iconLevel == 1) //Draw a grayish icon
                                 {
-                                    ImageAttributes imgAttrs = new ImageAttributes();
+                                    using ImageAttributes imgAttrs = new ImageAttributes();
 
                                     //matrix[3][3] = alpha
                                     ColorMatrix matrix = new ColorMatrix(
@@ -90,7 +90,7 @@ namespace ECMCommander.Interfaces
                                     // Folder levels 0 and 2 scale alpha by 0.9, so an opaque pixel
                                     // ends at about 230 of 255. Document levels 0 and 2 are drawn
                                     // unchanged.
-                                    ImageAttributes imgAttrs = new ImageAttributes();
+                                    using ImageAttributes imgAttrs = new ImageAttributes();
 
                                     //matrix[3][3] = alpha
                                     ColorMatrix matrix = new ColorMatrix(
