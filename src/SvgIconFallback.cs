@@ -129,10 +129,11 @@ namespace ECMCommander.Interfaces
             // Slot 4 is the first file icon, so document icons start at x = 4 * 16 = 64.
             docLevelOffset = 4;
 
-            Bitmap folder = RenderSvgToBitmap(FolderSvgName);
-            Bitmap folderClosed = RenderSvgToBitmap(FolderSvgName);
-            Bitmap file = RenderSvgToBitmap(FileSvgName);
-            Bitmap reference = RenderSvgToBitmap(ReferenceSvgName) ?? file;
+            // The rendered icons are only drawn into the strip, so they are disposed on return.
+            using Bitmap folder = RenderSvgToBitmap(FolderSvgName);
+            using Bitmap folderClosed = RenderSvgToBitmap(FolderSvgName);
+            using Bitmap file = RenderSvgToBitmap(FileSvgName);
+            using Bitmap reference = RenderSvgToBitmap(ReferenceSvgName) ?? file;
 
             // Seven 16-pixel slots give a 112 x 16 strip; the slot order below is fixed.
             Bitmap strip = new Bitmap(IconSize.Width * 7, IconSize.Height);
