@@ -1,10 +1,12 @@
 using System;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.WinForms;
+using log4net;
 
 namespace ECMCommander.Interfaces
 {
@@ -13,6 +15,7 @@ namespace ECMCommander.Interfaces
     /// </summary>
     public class WebView2CompatBrowser : WebView2
     {
+        private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         /// <summary>
         /// Stored for callers of the old API; nothing in this class reads it.
         /// </summary>
@@ -186,6 +189,13 @@ namespace ECMCommander.Interfaces
                     m_pendingUrl = null;
                     this.Source = uri;
                 }
+            }
+            catch (Exception ex)
+            {
+                // Every caller discards this task, so its failure is logged here. A failed
+                // initialisation, e.g. without the WebView2 runtime, also reaches listeners of
+                // CoreWebView2InitializationCompleted, and the next request tries it again.
+                if (log.IsWarnEnabled) log.Warn("Could not initialise the browser or apply the pending request: " + ex.Message);
             }
             finally
             {
