@@ -47,7 +47,7 @@ namespace ECMCommander.Interfaces
                 if (value == null)
                     this.m_dateValue = null;
                 else
-                    this.Value = (object)value;
+                    this.Value = value;
             }
         }
 
@@ -59,7 +59,7 @@ namespace ECMCommander.Interfaces
                 if (value == null)
                     this.m_doubleValue = null;
                 else
-                    this.Value = (object)value;
+                    this.Value = value;
             }
         }
 
@@ -71,7 +71,7 @@ namespace ECMCommander.Interfaces
                 if (value == null)
                     this.m_floatValue = null;
                 else
-                    this.Value = (object)value;
+                    this.Value = value;
             }
         }
 
@@ -83,7 +83,7 @@ namespace ECMCommander.Interfaces
                 if (value == null)
                     this.m_guidValue = null;
                 else
-                    this.Value = (object)value;
+                    this.Value = value;
             }
         }
 
@@ -95,7 +95,7 @@ namespace ECMCommander.Interfaces
                 if (value == null)
                     this.m_stringValue = null;
                 else
-                    this.Value = (object)value;
+                    this.Value = value;
             }
         }
 
@@ -107,7 +107,7 @@ namespace ECMCommander.Interfaces
                 if (value == null)
                     this.m_intValue = null;
                 else
-                    this.Value = (object)value;
+                    this.Value = value;
             }
         }
 
@@ -119,7 +119,7 @@ namespace ECMCommander.Interfaces
                 if (value == null)
                     this.m_longValue = null;
                 else
-                    this.Value = (object)value;
+                    this.Value = value;
             }
         }
 
